@@ -105,7 +105,6 @@ public class RunoffGenerationModelTests
     [Fact]
     public void ConnectionCheckBranches()
     {
-        GenerateHydrologyDataInfo csInfo;
         (McReceiveCellDataIF[] csInput, McCellDataConnection[] csOutput, bool bPass, string csError, string csWarning)[] csCases =
         {
             (new McReceiveCellDataIF[] { Cell() }, new[] { Cell() }, false, "Cannot receive data.", null),
@@ -116,7 +115,7 @@ public class RunoffGenerationModelTests
         foreach (var csCase in csCases)
         {
             McStructErrorInfo csErrorInf = new McStructErrorInfo();
-            Assert.Equal(csCase.bPass, Model(Sheet(), out csInfo, csCase.csInput, csCase.csOutput).ConnectionCheck(csErrorInf));
+            Assert.Equal(csCase.bPass, Model(Sheet(), out _, csCase.csInput, csCase.csOutput).ConnectionCheck(csErrorInf));
             Assert.Equal(csCase.csError == null ? 0 : 1, csErrorInf.GetErrorList().Count);
             Assert.Equal(csCase.csWarning == null ? 0 : 1, csErrorInf.GetWarningList().Count);
             Assert.All(csErrorInf.GetErrorList(), csText => Assert.Contains(csCase.csError, csText));
