@@ -197,8 +197,8 @@ namespace CommonMPIntroduction
                 csInInfo.GetInfo("m_dQbasic", ref m_csBasinInfo.m_dQbasic);  //基底流量
                 csInInfo.GetInfo("m_dQpeak", ref m_csBasinInfo.m_dQpeak);    //ピーク流量
                 csInInfo.GetInfo("m_dCpeak", ref m_csBasinInfo.m_dCp);       //流出量の係数c
-                // The default is left in place when the key is missing.
-                double dTpeak = 60 * 60; csInInfo.GetInfo("m_dTpeak", ref dTpeak);
+                // The default, in hours like the sheet's value, is left in place when the key is missing.
+                double dTpeak = 1.0; csInInfo.GetInfo("m_dTpeak", ref dTpeak);
                 //1時間に60分×60秒するのが単位変換．
                 m_csBasinInfo.m_csTpeak = new HySTime(dTpeak * 60.0 * 60.0);     //流量が最大値になる発生時刻
                 m_csDltTime = new HySTime(csInInfo.GetStepTime());  //ココでは，プロパティから引っ張ってきているが，定数でもOK

@@ -96,6 +96,10 @@ public class RunoffGenerationModelTests
         csModel.CalculateStep(); csModel.CalculateStep();
         Assert.Equal(1800.0 / 3600.0, csInfo.m_dTau);  // 2回目の計算は１ステップ後の時刻
 
+        // キーの無いシートでは，ピーク時刻の既定値１時間が使われる
+        Model(new McCellModelPropertyInfo(m_csFactory.GetFactoryID(), KIND), out csInfo, new McReceiveCellDataIF[0]);
+        Assert.Equal(3600.0, csInfo.m_csTpeak.TotalSec());
+
         csModel = Model(null, out csInfo, new McReceiveCellDataIF[0]);
         Assert.Equal(new[] { 200.0, 2000, 12 * 3600, 10 }, new[] { csInfo.m_dQbasic, csInfo.m_dQpeak, csInfo.m_csTpeak.TotalSec(), csInfo.m_dCp });
         csModel.CalculateStep(); csModel.CalculateStep();
