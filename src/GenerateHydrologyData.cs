@@ -206,7 +206,6 @@ namespace CommonMPIntroduction
             else
             {
                 //入力されていない場合は初期値として以下の値を入力
-                m_csBasinInfo = (GenerateHydrologyDataInfo)m_csCalInfo;
                 // These fallbacks match the field initializers of GenerateHydrologyDataInfo, not
                 // the factory defaults (base flow 50, peak time 10 hours).
                 m_csBasinInfo.m_dQbasic = 200;        //基底流量
